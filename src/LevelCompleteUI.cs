@@ -1,0 +1,57 @@
+using UnityEngine;
+
+/// <summary>
+/// Shown after a win. Enabling it advances currentLevel and saves the unlock.
+/// </summary>
+public class LevelCompleteUI : MonoBehaviour {
+
+	// Use this for initialization
+    void OnEnable()
+    {
+        GameManager.getInstance.ShowHUDCamera(true);
+
+        //  Update Levels
+        GameManager.getInstance.currentLevel++;
+
+        // Past 9 it wraps to 1 without saving, so the stored value stays at 9.
+        if (GameManager.getInstance.currentLevel > 9)
+        {
+            GameManager.getInstance.currentLevel = 1;
+        }
+        else
+        {
+            // The saved index is the highest unlocked level and is read by UILevel and
+            // StartCurrentLevel.
+            PlayerPrefs.SetInt("currentlevel", GameManager.getInstance.currentLevel);
+            PlayerPrefs.Save();
+        }
+    }
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+    public void OnClickHome()
+    {
+        SoundsManager.getInstance.PlayAudioClip(SOUNDCLIP.UITAP);
+        UIManager.getInstance.ShowUIWithDelay(UI.SELECTION, 0.3f);
+    }
+
+    public void OnClickRestart()
+    {
+        SoundsManager.getInstance.PlayAudioClip(SOUNDCLIP.UITAP);
+
+        // Undoes the increment from OnEnable.
+        int restartLevel = GameManager.getInstance.currentLevel - 1;
+        GameManager.getInstance.StartLevel(restartLevel);
+    }
+
+    public void OnClickContinue()
+    {
+        SoundsManager.getInstance.PlayAudioClip(SOUNDCLIP.UITAP);
+        GameManager.getInstance.StartLevel(GameManager.getInstance.currentLevel);
+    }
+}
