@@ -35,9 +35,11 @@ public class PlanterPatch : MonoBehaviour {
 
     void OnEnable()
     {
-        // On the planting level patches start empty until the farmer steps on them.
-        if (GameManager.getInstance.currentLevel == 1)
+        // On the planting levels patches start empty until the farmer steps on them, and a replay
+        // can count them again.
+        if (GameManager.getInstance.currentLevel == 1 || GameManager.getInstance.currentLevel == 6)
         {
+            hasPlant = false;
             plant.gameObject.SetActive(false);
         }
     }

@@ -39,6 +39,13 @@ public class SoundsManager : MonoBehaviour
         musicAS = GetComponent<AudioSource>();
 	}
 
+	// Use this for initialization
+	void Start ()
+    {
+        // The choice SettingsUI saved, on when nothing is saved.
+        ToggleMusic(PlayerPrefs.GetInt("music", 1) == 1);
+	}
+
     //  Getter for Sounds Manager
     public static SoundsManager getInstance
     {
