@@ -33,13 +33,12 @@ public static class Program
         }
         string arg = w.Length > 1 ? w[1] : "";
         GameObject target = GameObject.Find(arg);
-        Collider farmer = FindActive(o => o.CompareTag("Player"))?.GetComponent<Collider>();
         switch (w[0])
         {
             case "click" when target != null && w.Length > 2:
                 target.SendMessage(w[2], w.Length > 3 ? w[3] : null);
                 break;
-            case "touch" when target != null && farmer != null:
+            case "touch" when target != null && FindActive(o => o.CompareTag("Player"))?.GetComponent<Collider>() is Collider farmer:
                 target.SendMessage("OnTriggerEnter", farmer);
                 break;
             case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
