@@ -13,12 +13,12 @@ public class LevelCompleteUI : MonoBehaviour {
         //  Update Levels
         GameManager.getInstance.currentLevel++;
 
-        // Past 9 it wraps to 1 without saving, so the stored value stays at 9.
+        // Past 9 it wraps to 0 without saving, so the stored value stays at 9.
         if (GameManager.getInstance.currentLevel > 9)
         {
-            GameManager.getInstance.currentLevel = 1;
+            GameManager.getInstance.currentLevel = 0;
         }
-        else
+        else if (GameManager.getInstance.currentLevel > PlayerPrefs.GetInt("currentlevel", 0))
         {
             // The saved index is the highest unlocked level and is read by UILevel and
             // StartCurrentLevel.
@@ -44,8 +44,12 @@ public class LevelCompleteUI : MonoBehaviour {
     {
         SoundsManager.getInstance.PlayAudioClip(SOUNDCLIP.UITAP);
 
-        // Undoes the increment from OnEnable.
+        // Undoes the increment and the wrap from OnEnable.
         int restartLevel = GameManager.getInstance.currentLevel - 1;
+        if (restartLevel < 0)
+        {
+            restartLevel = 9;
+        }
         GameManager.getInstance.StartLevel(restartLevel);
     }
 

@@ -163,11 +163,18 @@ public class NativeMediation : MonoBehaviour
     }
 
     /// <summary>
-    /// Forwards pause on both pause and resume, because the flag is ignored.
+    /// Forwards pause when the application pauses and resume when it comes back.
     /// </summary>
     void OnApplicationPause(bool pause)
     {
-        OnPauseForChartboost();
+        if (pause)
+        {
+            OnPauseForChartboost();
+        }
+        else
+        {
+            OnResumeForChartboost();
+        }
     }
 
     /// <summary>

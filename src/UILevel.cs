@@ -23,9 +23,8 @@ public class UILevel : MonoBehaviour {
     {
         //  Saved progress
         int currentLevel = PlayerPrefs.GetInt("currentlevel", 0);
-        // Stars are read for the highest unlocked level, not for this button, so every unlocked
-        // button shows the same count.
-        string levelKey = "level" + currentLevel;
+        // Stars are read for this button's own zero-based level.
+        string levelKey = "level" + (levelIndex - 1);
         int stars = PlayerPrefs.GetInt(levelKey, 0);
 
         // Example: with saved level 2, buttons 1 to 3 are unlocked.

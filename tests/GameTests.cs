@@ -139,6 +139,8 @@ public class GameTests : IDisposable
         UILevel open = Find("LevelButton2").GetComponent<UILevel>();
         Assert.False(open.lockedCover.activeSelf);
         Assert.Equal(new[] { "StarOn", "StarOn", "StarOff" }, new[] { open.star1, open.star2, open.star3 }.Select(s => s.sprite.name));
+        UILevel first = Find("LevelButton1").GetComponent<UILevel>();
+        Assert.Equal(new[] { "StarOff", "StarOff", "StarOff" }, new[] { first.star1, first.star2, first.star3 }.Select(s => s.sprite.name));
         Assert.True(Open("LevelButton3/Locked"));
         Assert.False(Open("LevelButton3/Star1"));
 
@@ -247,6 +249,14 @@ public class GameTests : IDisposable
 
         Play("click Level5 OnUpdateProgress", "wait 2");
         Assert.Equal(1, Count("native: ShowInterstitialAd()"));
+
+        // Winning an earlier level again keeps the higher unlock.
+        Save("currentlevel", 8);
+        Play("click TitleUI OnClickPlay", "wait 0.4", "click LevelButton5 OnSelectLevel", "wait 0.6", "click Dialog OnClickDismiss");
+        Win();
+        Play("wait 1.5");
+        Assert.True(Open("LevelCompleteUI"));
+        Assert.Contains("currentlevel=8", Saved);
     }
 
     [Fact]
@@ -293,12 +303,12 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void CompletionPastTheLastLevelWrapsToOneWithoutSaving()
+    public void CompletionPastTheLastLevelWrapsToTheFirstWithoutSaving()
     {
         StartAt(9);
         Win();
         Play("wait 1.5");
-        Assert.Equal(1, GameManager.getInstance.currentLevel);
+        Assert.Equal(0, GameManager.getInstance.currentLevel);
         Assert.Contains("currentlevel=9", Saved);
     }
 
