@@ -69,8 +69,7 @@ public class GameManager : MonoBehaviour {
 
         // Resumes from the saved index, which defaults to 0. A saved value of levels.Length or
         // more throws when indexing.
-        int lev = PlayerPrefs.GetInt("currentlevel", 0);
-        currentLevel = lev;
+        currentLevel = PlayerPrefs.GetInt("currentlevel", 0);
         // The dialog sequence must be set before the dialog object is enabled, so it starts on
         // this level's script.
         UIManager.getInstance.dialogController.currentSequence = currentLevel;

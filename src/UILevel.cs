@@ -100,7 +100,6 @@ public class UILevel : MonoBehaviour {
     void StartLevel()
     {
         // Converts to the zero-based index StartLevel expects.
-        int restartLevel = levelIndex - 1;
-        GameManager.getInstance.StartLevel(restartLevel);
+        GameManager.getInstance.StartLevel(levelIndex - 1);
     }
 }
