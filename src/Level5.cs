@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The fifth level script. None of the shown scripts call its OnUpdateProgress.
+/// The fifth level script. None of the game's scripts call its OnUpdateProgress.
 /// </summary>
 public class Level5 : MonoBehaviour {
 

@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of JOBS.md, then the rules the jobs rest on. Each test loads a fresh scene, built
+/// One test a job of the game, then the rules the jobs rest on. Each test loads a fresh scene, built
 /// by the example's own code, with empty prefs, and plays it with the example's commands.
 /// </summary>
 public class GameTests : IDisposable
