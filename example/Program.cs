@@ -26,17 +26,17 @@ public static class Program
     /// <summary>Runs one command; see the README.</summary>
     public static void Run(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0)
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
         {
             return;
         }
-        string arg = w.Length > 1 ? w[1] : "";
+        string arg = words.Length > 1 ? words[1] : "";
         GameObject target = GameObject.Find(arg);
-        switch (w[0])
+        switch (words[0])
         {
-            case "click" when target != null && w.Length > 2:
-                target.SendMessage(w[2], w.Length > 3 ? w[3] : null);
+            case "click" when target != null && words.Length > 2:
+                target.SendMessage(words[2], words.Length > 3 ? words[3] : null);
                 break;
             case "touch" when target != null && FindActive(o => o.CompareTag("Player"))?.GetComponent<Collider>() is Collider farmer:
                 target.SendMessage("OnTriggerEnter", farmer);
@@ -53,7 +53,7 @@ public static class Program
             case "focus" when bool.TryParse(arg, out bool focused):
                 Engine.SendToAll("OnApplicationFocus", focused);
                 break;
-            case "show" when w.Length == 1:
+            case "show" when words.Length == 1:
                 Show();
                 break;
             case "show" when (target ?? Engine.objects.FirstOrDefault(o => o.name == arg)) is GameObject shown:
