@@ -66,13 +66,13 @@ namespace UnityEngine
             copies[source.transform] = go.transform;
             foreach (Component c in source.components.Where(c => !(c is Transform)))
             {
-                var k = (Component)c.MemberwiseClone();
-                if (k is MonoBehaviour m)
+                var clone = (Component)c.MemberwiseClone();
+                if (clone is MonoBehaviour m)
                 {
                     m.awoken = m.started = m.enabledNow = false;
                 }
-                go.Attach(k);
-                copies[c] = k;
+                go.Attach(clone);
+                copies[c] = clone;
             }
             foreach (Transform child in source.transform.children)
             {
